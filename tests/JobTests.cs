@@ -1,0 +1,12 @@
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class JobTests
+{
+    [Fact]
+    public void J1_Start()
+    {
+        Play.Fresh();
+    }
+}
