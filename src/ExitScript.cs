@@ -172,13 +172,13 @@ public class ExitScript : MonoBehaviour {
                                     masterScript.teddiesDone++;
                                 }
                                 masterScript.currentLevelItem.teddyDone = true;
-                                // Saved stat per menu slot: 2 with teddy, 1 without; a later run
-                                // without teddy overwrites 2 with 1.
+                                // Saved stat per menu slot follows the level's teddyDone: 2 once its
+                                // teddy was ever delivered, else 1, so a later run without it keeps 2.
                                 PlayerPrefs.SetInt("LEVELSTATS" + masterScript.currentLevelItem.menuNumber.ToString(), 2);
                             }
                             else
                             {
-                                PlayerPrefs.SetInt("LEVELSTATS" + masterScript.currentLevelItem.menuNumber.ToString(), 1);
+                                PlayerPrefs.SetInt("LEVELSTATS" + masterScript.currentLevelItem.menuNumber.ToString(), masterScript.currentLevelItem.teddyDone ? 2 : 1);
                             }
                             masterScript.playing = false;
                         }
