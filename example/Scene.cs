@@ -74,18 +74,21 @@ public static class Scene
     }
 
     /// <summary>
-    /// A cube-like level whose four side faces, 12 wide, are walked all round at y 0.5: the front face (z -6) holds
-    /// the start, a pit with a kill floor to its left and the key; the right face (x 6) the charger and the
-    /// forcefield; the back face (z 6) the exit and the teddy; the left face (x -6) the fryer.
+    /// A cube-like level whose four side faces, 12 wide, are walked all round at y 0.5 over edges 9 high: the front
+    /// face (z -6) holds the start, a pit with a kill floor to its left and the key; the right face (x 6) the charger,
+    /// a ledge of the top face (y 5) that a jump reaches, and the forcefield; the back face (z 6) the exit and the
+    /// teddy; the left face (x -6) the fryer.
     /// </summary>
     static GameObject Level(string name, bool locked, GameObject particles)
     {
         var level = new GameObject(name);
-        Thing("Ground", level, new Vector3(0, -1, 1), new Vector3(14, 1, 12), 8);
-        Thing("Ground", level, new Vector3(1.75f, -1, -6), new Vector3(10.5f, 1, 2), 8);
-        Thing("Ground", level, new Vector3(-6, -1, -6), new Vector3(2, 1, 2), 8);
-        Thing("KillFloor", level, new Vector3(-4.25f, -3, -6), new Vector3(1.5f, 1, 2), 9);
-        Edge(level, "A", -6, -6); Edge(level, "B", 6, -6); Edge(level, "C", 6, 6); Edge(level, "D", -6, 6);
+        Thing("Ground", level, new Vector3(0, -3.5f, 1), new Vector3(14, 6, 12), 8);
+        Thing("Ground", level, new Vector3(1.75f, -3.5f, -6), new Vector3(10.5f, 6, 2), 8);
+        Thing("Ground", level, new Vector3(-6, -3.5f, -6), new Vector3(2, 6, 2), 8);
+        Thing("KillFloor", level, new Vector3(-4.25f, -3, -6), new Vector3(3, 1, 2), 9);
+        Edge(level, "A", new Vector3(-6, 0.5f, -6), 9); Edge(level, "B", new Vector3(6, 0.5f, -6), 9);
+        Edge(level, "C", new Vector3(6, 0.5f, 6), 9); Edge(level, "D", new Vector3(-6, 0.5f, 6), 9);
+        Edge(level, "F", new Vector3(6, 5, -1), 4);
         Thing("CamTarget", level, new Vector3(0, 1, 0)).AddComponent<CamTargetScript>();
         Thing("CamTarget", level, new Vector3(0, 3, 0)).AddComponent<CamTargetScript>();
 
@@ -127,8 +130,12 @@ public static class Scene
         return level;
     }
 
-    static void Edge(GameObject level, string type, float x, float z) =>
-        Thing("Edge" + type, level, new Vector3(x, 0.5f, z)).AddComponent<EdgeScript>().edgeType = type;
+    static void Edge(GameObject level, string type, Vector3 middle, float size)
+    {
+        var edge = Thing("Edge" + type, level, middle).AddComponent<EdgeScript>();
+        edge.edgeType = type;
+        edge.edgeSize = size;
+    }
 
     /// <summary>An object with a renderer, under parent, with a box collider on layer when a size is given.</summary>
     static GameObject Thing(string name, GameObject parent, Vector3 position, Vector3? size = null, int layer = 0)

@@ -32,6 +32,7 @@ namespace UnityEngine
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (f.GetValue(made) is Object v && map.TryGetValue(v, out object to))
                             f.SetValue(made, to);
+            copy.name = source.name + "(Clone)";
             copy.Enter();
             return original is Component c ? copy.GetComponent(c.GetType()) : copy;
         }
