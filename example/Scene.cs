@@ -66,11 +66,11 @@ public static class Scene
         lm.level2 = lm.level4 = lm.level6 = lm.level8 = lm.level10 = lm.level12 = lm.level14 = two;
 
         // The 3D play button, below the carousel at its centre, so that it is in view whichever box faces the camera.
-        var play = Thing("PlayButton", null, new Vector3(0, -6, 0), new Vector3(3, 3, 3), 12);
+        var play = Thing("PlayButton", null, new Vector3(0, -10, 0), new Vector3(3, 3, 3), 12);
         play.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
         play.AddComponent<PlayButtonScript>();
-        Thing("PlayText", play, new Vector3(0, -6, -1));
-        Thing("PlayArrow", play, new Vector3(0, -6, -1));
+        Thing("PlayText", play, new Vector3(0, -10, -1));
+        Thing("PlayArrow", play, new Vector3(0, -10, -1));
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public static class Scene
         Thing("DoorLock", exit, exit.transform.position);
         Thing("DoorLockPlane", exit, exit.transform.position);
         Thing("DoorTeddy", exit, exit.transform.position);
-        Thing("TeddyPickup", level, new Vector3(-1, 0.5f, 6)).AddComponent<TeddyScript>();
+        Thing("TeddyPickup", level, new Vector3(-2, 0.5f, 6)).AddComponent<TeddyScript>();
 
         var chargers = Thing("ChargerGroup", level, new Vector3(6, 0.5f, -3));
         Thing("Charger", chargers, chargers.transform.position).AddComponent<ChargerScript>().theCharge = "GREEN";
