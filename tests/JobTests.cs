@@ -289,7 +289,9 @@ public class JobTests
         Assert.True(Pos("Player").y > 1);
         Run("1 joystick button 3", "1 joystick button 6");
         Assert.True(Master.helpControls.activeSelf);
-        Run("40", "2 joystick button 2");
+        Run("150");
+        Assert.True((Pos("Main Camera") - Pos("Player") - new Vector3(0, 0, -10)).magnitude < 0.1f);
+        Run("2 joystick button 2");
         Assert.True(Player.dying);
         Run("60", "2 joystick button 7");
         Assert.False(Master.playing);

@@ -11,7 +11,9 @@ public static class Play
 
     public static void Fresh()
     {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
+        string prefs = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt");
+        File.Delete(prefs);
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
         Debug.output = Log.Add;
         Log.Clear();
         Input.held.Clear();
