@@ -65,19 +65,20 @@ public static class Scene
         lm.level1 = lm.level3 = lm.level5 = lm.level7 = lm.level9 = lm.level11 = lm.level13 = lm.level15 = one;
         lm.level2 = lm.level4 = lm.level6 = lm.level8 = lm.level10 = lm.level12 = lm.level14 = two;
 
-        // The 3D play button, below the carousel at its centre, so that it is in view whichever box faces the camera.
-        var play = Thing("PlayButton", null, new Vector3(0, -10, 0), new Vector3(3, 3, 3), 12);
+        // The 3D play button, on the carousel's axis above the boxes, so that it is in view whichever box faces the
+        // camera and no box covers it on screen.
+        var play = Thing("PlayButton", null, new Vector3(0, 10, 0), new Vector3(3, 3, 3), 12);
         play.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
         play.AddComponent<PlayButtonScript>();
-        Thing("PlayText", play, new Vector3(0, -10, -1));
-        Thing("PlayArrow", play, new Vector3(0, -10, -1));
+        Thing("PlayText", play, new Vector3(0, 10, -1));
+        Thing("PlayArrow", play, new Vector3(0, 10, -1));
     }
 
     /// <summary>
     /// A cube-like level whose four side faces, 12 wide, are walked all round at y 0.5 over edges 9 high: the front
     /// face (z -6) holds the start, a pit with a kill floor to its left and the key; the right face (x 6) the charger,
-    /// a ledge of the top face (y 5) that a jump reaches, and the forcefield; the back face (z 6) the exit and the
-    /// teddy; the left face (x -6) the fryer.
+    /// a ledge of the top face (y 5) that a jump reaches, with a kill floor where a fall from it goes, and the
+    /// forcefield; the back face (z 6) the exit and the teddy; the left face (x -6) the fryer.
     /// </summary>
     static GameObject Level(string name, bool locked, GameObject particles)
     {
@@ -86,6 +87,7 @@ public static class Scene
         Thing("Ground", level, new Vector3(1.75f, -3.5f, -6), new Vector3(10.5f, 6, 2), 8);
         Thing("Ground", level, new Vector3(-6, -3.5f, -6), new Vector3(2, 6, 2), 8);
         Thing("KillFloor", level, new Vector3(-4.25f, -3, -6), new Vector3(3, 1, 2), 9);
+        Thing("KillFloor", level, new Vector3(7.5f, 5, 0), new Vector3(1, 2, 14), 9);
         Edge(level, "A", new Vector3(-6, 0.5f, -6), 9); Edge(level, "B", new Vector3(6, 0.5f, -6), 9);
         Edge(level, "C", new Vector3(6, 0.5f, 6), 9); Edge(level, "D", new Vector3(-6, 0.5f, 6), 9);
         Edge(level, "F", new Vector3(6, 5, -1), 4);

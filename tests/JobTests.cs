@@ -106,7 +106,7 @@ public class JobTests
         Assert.False(Master.playing);
         Run("mouse 401 250", "2", "2 mouse 0");
         Assert.True(Master.playing);
-        Run("2 escape", "100", "mouse 400 186", "1");
+        Run("2 escape", "100", "mouse 400 416", "1");
         Assert.True(GameObject.Find("PlayButton").transform.localScale.x > 1.4f);
         Run("1 mouse 0");
         Assert.True(Master.playing);
