@@ -158,11 +158,12 @@ public class CamScript : MonoBehaviour {
 					theCameraTarget += (Vector3)camTargetsInRange[i]*theRange;
 					collectiveRange += theRange;
 				}
-				// With no target in range collectiveRange stays 0, and the division runs
-				// regardless.
-				theCameraTarget /= collectiveRange;
-				targetPos = theCameraTarget;
-				Debug.DrawLine (thePlayer.transform.position, theCameraTarget);
+				// With no target in range collectiveRange stays 0; the last target is kept then.
+				if (collectiveRange > 0) {
+					theCameraTarget /= collectiveRange;
+					targetPos = theCameraTarget;
+				}
+				Debug.DrawLine (thePlayer.transform.position, targetPos);
 				transform.position = thePlayer.transform.position;
 				transform.LookAt(targetPos, thePlayer.transform.up);
 				transform.Translate (0, 0, -10);

@@ -26,7 +26,7 @@ public class LevelManagerScript : MonoBehaviour {
 
 
         // Level 1 is shown at start regardless of currentLevelInt; a differing value causes a swap
-        // on the first step.
+        // on the first level-select step.
         theLevel = (GameObject)Instantiate(level1);
 
         GameObject theMasterController = GameObject.Find("_masterController");
@@ -35,7 +35,7 @@ public class LevelManagerScript : MonoBehaviour {
         theCam = GameObject.Find("Main Camera");
         camScript = (CamScript)theCam.GetComponent("CamScript");
 
-        currentLoadedLevel = masterScript.currentLevelInt;
+        currentLoadedLevel = 1;
 	}
 
 

@@ -91,6 +91,11 @@ public class JobTests
         Assert.False(Shown("PlayArrow"));
         Run("2 escape", "2");
         Assert.True(Master.currentLevelItem.GetComponent<Renderer>().enabled && Shown("PlayArrow"));
+        Scene.Build();
+        Master.currentLevelInt = 4;
+        Run("click Topmenu_Play", "2");
+        Assert.NotNull(GameObject.Find("Level2(Clone)"));
+        Assert.Null(GameObject.Find("Level1(Clone)"));
     }
 
     [Fact]
@@ -237,6 +242,10 @@ public class JobTests
         Assert.True(Vector3.Slerp(Vector3.zero, new Vector3(-70, 100, -70), 0.01f) == Pos("Main Camera"));
         Level();
         Run("200");
+        Assert.Equal(10, (Pos("Main Camera") - Pos("Player")).magnitude, 1);
+        Get<CamScript>("Main Camera").camTargets.Clear();
+        Run("20");
+        Assert.DoesNotContain(Log, l => l.StartsWith("error:"));
         Assert.Equal(10, (Pos("Main Camera") - Pos("Player")).magnitude, 1);
         Run("1 tab", "150");
         Assert.True((Pos("Main Camera") - Pos("Player") - new Vector3(0, 0, -10)).magnitude < 0.01f);
