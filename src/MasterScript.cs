@@ -116,7 +116,7 @@ public class MasterScript : MonoBehaviour {
 				PlayerPrefs.SetInt("LEVELCOUNT", totalLevels);
 			}
 
-		loadTiems();
+		loadSettings();
 
 		fading = true;
 		fadeAlpha = 1f;
@@ -182,11 +182,11 @@ public class MasterScript : MonoBehaviour {
 
 				// Stored level state is 0 for not done, 1 for done, and 2 for done with the teddy.
 				// Any other value counts as not done.
-				int tempBool = PlayerPrefs.GetInt("LEVELSTATS" + (i+1).ToString(), 0);
-				if (tempBool == 1){
+				int levelState = PlayerPrefs.GetInt("LEVELSTATS" + (i+1).ToString(), 0);
+				if (levelState == 1){
 					tempMenuItem.levelDone = true;
 					levelsDone++;
-				}else if (tempBool == 2){
+				}else if (levelState == 2){
 					tempMenuItem.levelDone = true;
 					tempMenuItem.teddyDone = true;
 					levelsDone++;
@@ -495,13 +495,13 @@ public class MasterScript : MonoBehaviour {
 		sliderBG = greenColor.g;
 		sliderBB = greenColor.b;
 
-		saveTiems ();
+		saveSettings ();
 	}
 
 	void SetOptionDisplay()
 	{
 		// Load the colour for teddies
-		loadTiems ();
+		loadSettings ();
 		// Must be set before any slider or toggle is written, and cleared only after all of them,
 		// or SetColours would run partway through.
 		settingColours = true;
@@ -546,7 +546,7 @@ public class MasterScript : MonoBehaviour {
 }
 
 	/// <summary>
-	/// Restores the defaults that match the field initialisers and loadTiems fallbacks. Only Q2 is
+	/// Restores the defaults that match the field initialisers and loadSettings fallbacks. Only Q2 is
 	/// on.
 	/// </summary>
 	public void ResetSettings(){
@@ -570,7 +570,7 @@ public class MasterScript : MonoBehaviour {
 		sliderBG = 0.8f;
 		sliderBB = 0.4f;
 
-		saveTiems ();
+		saveSettings ();
 		// SetOptionDisplay reloads from PlayerPrefs, so the save above must come first or the old
 		// values would be shown.
 		SetOptionDisplay ();
@@ -774,7 +774,7 @@ public class MasterScript : MonoBehaviour {
 
 	public Image fadeImage;
 
-	private void loadTiems(){
+	private void loadSettings(){
 		if (PlayerPrefs.GetInt("INVERTX",0) == 0){
 			invertX = false;
 		}else{
@@ -828,7 +828,7 @@ public class MasterScript : MonoBehaviour {
 
 	}
 
-	private void saveTiems(){
+	private void saveSettings(){
 		if (invertX){
 			PlayerPrefs.SetInt("INVERTX",1);
 		}else{
