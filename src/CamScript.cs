@@ -216,7 +216,6 @@ public class CamScript : MonoBehaviour {
 						// Only an item already enlarged to 1.3 by hovering can be selected, so a
 						// press without a prior hover does nothing.
 						if (hit.collider.gameObject.transform.localScale.x == 1.3f) {
-							MenuItemScript menuItemScript = hit.collider.gameObject.GetComponent("MenuItemScript") as MenuItemScript;
 							masterScript.playing = true;
 						}
 					}

@@ -12,7 +12,7 @@ public class TrailturnScript : MonoBehaviour
 	Vector3 targetEul = new Vector3();
 	void Start()
 	{
-		// These quaternion components are always overwritten on line 555 before use, so only
+		// These quaternion components are always overwritten in FixedUpdate before use, so only
 		// targetEul drives the motion.
 		targetRot.x = transform.rotation.x + Random.Range(-jumpAmount,jumpAmount);
 		targetRot.y = transform.rotation.y + Random.Range(-jumpAmount,jumpAmount);
